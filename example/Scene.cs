@@ -34,7 +34,7 @@ public class Scene {
 		donate.donateButton = new GameObject ("DonateButton", panel);
 		donate.doneButton = new GameObject ("DoneButton", panel);
 		donate.loading = new GameObject ("Loading", panel);
-		donate.acknowledgmentText = Fading<Text> ("Acknowledgment", panel);
+		donate.acknowledgmentText = Fading ("Acknowledgment", panel);
 
 		panel = new GameObject ("RatePanel", manager.canvas);
 		panel.SetActive (false);
@@ -42,7 +42,7 @@ public class Scene {
 		rate = panel.AddComponent<Rate> ();
 		rate.androidID = androidID;
 		panel.AddComponent<LogAnalytics> ().screenName = "Rate";
-		rate.subtitleText = Fading<Text> ("Subtitle", panel);
+		rate.subtitleText = Fading ("Subtitle", panel);
 		rate.buttonText = new GameObject ("RateButton", panel).AddComponent<Text> ();
 		GameObject rateDone = new GameObject ("DoneButton", panel);
 
@@ -55,14 +55,11 @@ public class Scene {
 		Engine.Frame (step);
 	}
 
-	static T Fading<T> (string name, GameObject parent) where T : Graphic, new() {
+	static Text Fading (string name, GameObject parent) {
 		GameObject gameObject = new GameObject (name, parent);
 		AnimateFade fade = gameObject.AddComponent<AnimateFade> ();
 		fade.delay = 0.5f;
-		T graphic = gameObject.AddComponent<T> ();
-		fade.text = graphic as Text;
-		fade.image = graphic as Image;
-		return graphic;
+		return fade.text = gameObject.AddComponent<Text> ();
 	}
 
 	/// <summary>
@@ -126,11 +123,9 @@ public class Scene {
 			return;
 		}
 		Text text = gameObject.GetComponent<Text> ();
-		Image image = gameObject.GetComponent<Image> ();
 		Dropdown dropdown = gameObject.GetComponent<Dropdown> ();
 		screen.WriteLine (indent + gameObject.name
 			+ (text != null ? " \"" + text.text + "\" alpha " + text.color.a.ToString ("0.00") : "")
-			+ (image != null ? " alpha " + image.color.a.ToString ("0.00") : "")
 			+ (dropdown != null ? " " + amounts[dropdown.value] : ""));
 		foreach (GameObject child in gameObject.children) {
 			Print (child, indent + "  ", screen);
