@@ -16,14 +16,14 @@ public class AnimateFade : MonoBehaviour {
 	private float startTime;
 
 	public void Animate() {
-		SetAlpha (startAlpha);
+		SetAlpha (0f);
 		StartCoroutine (Begin ());
 	}
 
 	private void SetAlpha(float pos) {
-		// Mathf.Lerp clamps pos to 0..1, so overshoot holds full opacity: with duration 1 and 1.2s
-		// elapsed, alpha is 1.
-		float a = Mathf.Lerp (0f, 1f, pos);
+		// Mathf.Lerp clamps pos to 0..1, so overshoot holds endAlpha: with duration 1 and 1.2s
+		// elapsed, alpha is endAlpha.
+		float a = Mathf.Lerp (startAlpha, endAlpha, pos);
 
 		if (text != null) {
 			Color textColor = text.color;

@@ -141,6 +141,14 @@ public class Tests {
 		Assert.Equal (0.25f, fade.image.color.a);
 		Engine.Frame (1f);
 		Assert.Equal (1f, fade.image.color.a);
+
+		fade.startAlpha = 1f;
+		fade.endAlpha = 0f;
+		fade.Animate ();
+		Engine.Frame (0f);
+		Assert.Equal (1f, fade.image.color.a);
+		Engine.Frame (1f);
+		Assert.Equal (0f, fade.image.color.a);
 	}
 
 	[Fact]

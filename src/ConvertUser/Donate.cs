@@ -83,6 +83,7 @@ namespace ConvertUser {
 
 			loading.SetActive (true);
 			amountDropdown.gameObject.SetActive (false);
+			donateButton.SetActive (false);
 
 			acknowledgmentText.text = zeroDonationText;
 

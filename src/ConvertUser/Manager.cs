@@ -14,6 +14,9 @@ namespace ConvertUser {
 		private static Manager _instance;
 
 		public void Show() {
+			if (current != null && current != first) {
+				current.Deactivate ();
+			}
 			current = first;
 			current.Activate ();
 			canvas.SetActive (true);
@@ -32,7 +35,7 @@ namespace ConvertUser {
 			current.Deactivate ();
 			current = current.next;
 
-			if (current != null) {
+			if (current != null && current != first) {
 				current.Activate ();
 			} else {
 				Hide();
