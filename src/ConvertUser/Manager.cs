@@ -35,7 +35,7 @@ namespace ConvertUser {
 			current.Deactivate ();
 			current = current.next;
 
-			if (current != null && current != first) {
+			if (current != null) {
 				current.Activate ();
 			} else {
 				Hide();
