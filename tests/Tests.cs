@@ -54,7 +54,7 @@ public class Tests {
 	}
 
 	[Fact]
-	public void J1_FifthEventShowsThePromptOnce () {
+	public void FifthEventShowsThePromptOnce () {
 		Events (4, false);
 		Events (1, true);
 		scene.Type ("donate");
@@ -66,7 +66,7 @@ public class Tests {
 	}
 
 	[Fact]
-	public void J2_KeyCOrFiveTouchesShowThePromptWhateverTheFlag () {
+	public void KeyCOrFiveTouchesShowThePromptWhateverTheFlag () {
 		PlayerPrefs.SetInt ("ConvertUserShown", 1);
 		Assert.EndsWith ("showing: False\n", Type ("touch 4"));
 		Assert.EndsWith ("showing: True\n", Type ("touch 5"));
@@ -75,7 +75,7 @@ public class Tests {
 	}
 
 	[Fact]
-	public void J3_DoneMovesToTheNextPanelThenHides () {
+	public void DoneMovesToTheNextPanelThenHides () {
 		Manager manager = scene.manager;
 		manager.Show ();
 		Assert.True (manager.first.gameObject.activeInHierarchy && manager.IsShowing ());
@@ -87,7 +87,7 @@ public class Tests {
 	}
 
 	[Fact]
-	public void J4_DonationBuysTheChosenGoodAndShowsTheAnswer () {
+	public void DonationBuysTheChosenGoodAndShowsTheAnswer () {
 		Assert.Contains ("\"" + scene.donate.zeroDonationText + "\" alpha 0.00\nshowing: True", Type ("key c", "donate"));
 		Assert.Equal (1, Count ("PurchaseZero"));
 		StoreEvents.OnUnexpectedStoreError (7);
@@ -109,7 +109,7 @@ public class Tests {
 	}
 
 	[Fact]
-	public void J5_RatePanelSetsItsTextsAndOpensThePlayStore () {
+	public void RatePanelSetsItsTextsAndOpensThePlayStore () {
 		string screen = Type ("key c", "donate", "done", "rate");
 		Assert.Contains ("Subtitle \"Please leave a review on the Play Store. It would make a huge difference!\"", screen);
 		Assert.Contains ("RateButton \"Open Play Store »\"", screen);
@@ -118,14 +118,14 @@ public class Tests {
 	}
 
 	[Fact]
-	public void J6_EachPanelLogsItsScreenEachTimeItShows () {
+	public void EachPanelLogsItsScreenEachTimeItShows () {
 		Type ("key c", "donate", "done", "done", "key c");
 		Assert.Equal (2, Count ("Screen ConvertUser.Donate\n"));
 		Assert.Equal (1, Count ("Screen ConvertUser.Rate\n"));
 	}
 
 	[Fact]
-	public void J7_FadeRisesFromStartAlphaAfterTheDelay () {
+	public void FadeRisesFromStartAlphaAfterTheDelay () {
 		Text text = scene.donate.acknowledgmentText;
 		Type ("key c", "donate");
 		Assert.Equal (0f, text.color.a);
@@ -152,7 +152,7 @@ public class Tests {
 	}
 
 	[Fact]
-	public void J8_ACopyOfThePromptDestroysItself () {
+	public void ACopyOfThePromptDestroysItself () {
 		Manager first = scene.manager;
 		Scene copy = new Scene ();
 		Assert.True (copy.manager == null);
